@@ -1,0 +1,10 @@
+namespace System.Drawing
+{
+	[AttributeUsage(AttributeTargets.Assembly)]
+	internal class BitmapSuffixInSameAssemblyAttribute : Attribute
+	{
+		public BitmapSuffixInSameAssemblyAttribute()
+		{
+		}
+	}
+}
