@@ -521,7 +521,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
             if ( null == tabGroup.ParentCollection || 0 == tabGroup.ParentCollection.Count
                 || tabGroup.ParentCollection[ tabGroup.ParentCollection.Count - 1 ] == tabGroup )
                 return NoBorderSides;
-            bool isVerticalTabOrientation = Utilities.IsVerticalTabOrientation(tabOrientation);
+            bool isVerticalTabOrientation = IsVerticalTabOrientation(tabOrientation);
 
             if ( isVerticalGroup && !isVerticalTabOrientation )
                 return Border3DSide.Right;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinTabbedMdi.Design;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
@@ -365,7 +364,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		{
 			get
 			{
-				return StyleUtils.GetRole(this.UltraControl, IsVertical ? StyleUtils.Role.SplitterVertical : StyleUtils.Role.SplitterHorizontal);
+				return StyleUtils.GetRole(this.UltraControl, IsVertical ? StyleUtils.Role.SplitterBarVert : StyleUtils.Role.SplitterBarHorz);
 			}
 		}
 		#endregion //UIRole

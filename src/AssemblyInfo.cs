@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: System.Drawing.BitmapSuffixInSameAssembly]
+[assembly: InternalsVisibleTo( "Infragistics.Win.UltraWinTabbedMdi.Tests" )]
