@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Xunit;
@@ -25,6 +26,17 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				this.AddChild( title );
 		}
 
+		internal MdiClient MdiClient
+		{
+			get
+			{
+				foreach ( Control control in this.Parent.Controls )
+					if ( control is MdiClient )
+						return (MdiClient)control;
+				return null;
+			}
+		}
+
 		internal Form AddChild( string title )
 		{
 			Form child = new Form();
@@ -42,6 +54,19 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 					if ( tab.Text == title )
 						return tab;
 			return null;
+		}
+
+		// Calls a protected member the way WinForms calls it on a control.
+		internal static object Call( object target, string method, params object[] args )
+		{
+			for ( Type type = target.GetType(); null != type; type = type.BaseType )
+			{
+				MethodInfo info = type.GetMethod( method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly );
+				if ( null != info )
+					return info.Invoke( target, args );
+			}
+
+			throw new MissingMethodException( method );
 		}
 
 		internal static void Pump()

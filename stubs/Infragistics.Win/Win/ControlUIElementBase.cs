@@ -139,7 +139,12 @@ namespace Infragistics.Win
 		internal void ProcessMouseUp( MouseEventArgs e )
 		{
 			UIElement element = this.captureElement ?? this.ElementFromPoint( e.Location );
-			this.captureElement = null;
+			if ( null != this.captureElement )
+			{
+				this.captureElement = null;
+				this.control.Capture = false;
+			}
+
 			if ( null != element )
 				element.RaiseMouseUp( e );
 		}
