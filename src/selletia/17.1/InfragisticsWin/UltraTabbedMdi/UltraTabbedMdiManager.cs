@@ -508,8 +508,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 					break;
 			}
 
+			// The 3D borders are shades of the back colour.
+			//
 			defaults.BorderColor = SystemColors.ControlDark;
-			defaults.BorderColor3DBase = defaults.BackColor;
+			defaults.BorderColor3DBase = appearance.BackColor.IsEmpty ? defaults.BackColor : appearance.BackColor;
 			AppearanceData.Merge( ref appearance, ref requestedProps, defaults );
 		}
 
