@@ -7,7 +7,7 @@ using Infragistics.Win.AppStyling.Definitions;
 namespace Infragistics.Win.AppStyling
 {
 	/// <summary>
-	/// The application's style: role appearances, border and button styles, component properties,
+	/// The application's style: role appearances and border styles, button style, component properties,
 	/// resolution order and view style. Every change raises StyleChanged.
 	/// </summary>
 	public class StyleManager
@@ -74,13 +74,6 @@ namespace Infragistics.Win.AppStyling
 		public static void SetRoleBorderStyle( string roleName, UIElementBorderStyle borderStyle )
 		{
 			GetRole( roleName ).OwnBorderStyle = borderStyle;
-			OnStyleChanged();
-		}
-
-		/// <summary>Sets the button style of a role.</summary>
-		public static void SetRoleButtonStyle( string roleName, UIElementButtonStyle buttonStyle )
-		{
-			GetRole( roleName ).OwnButtonStyle = buttonStyle;
 			OnStyleChanged();
 		}
 

@@ -4,7 +4,7 @@ using System.Collections;
 namespace Infragistics.Win.AppStyling
 {
 	/// <summary>
-	/// A named role of the style: appearances by state, border and button style; unset values come from its base role.
+	/// A named role of the style: appearances by state and border style; unset values come from its base role.
 	/// </summary>
 	public class UIRole
 	{
@@ -23,8 +23,6 @@ namespace Infragistics.Win.AppStyling
 
 		internal UIElementBorderStyle OwnBorderStyle { get; set; }
 
-		internal UIElementButtonStyle OwnButtonStyle { get; set; }
-
 		/// <summary>The border style of the role or of its base roles.</summary>
 		public UIElementBorderStyle BorderStyle
 		{
@@ -37,14 +35,9 @@ namespace Infragistics.Win.AppStyling
 			}
 		}
 
-		/// <summary>The button style of the role or of its base roles, else the component role's.</summary>
+		/// <summary>The button style of the role: the component role's style.</summary>
 		public UIElementButtonStyle GetButtonStyle( ComponentRole componentRole )
 		{
-			if ( UIElementButtonStyle.Default != this.OwnButtonStyle )
-				return this.OwnButtonStyle;
-			if ( null != this.baseRole )
-				return this.baseRole.GetButtonStyle( componentRole );
-
 			return null == componentRole ? UIElementButtonStyle.Default : componentRole.ButtonStyle;
 		}
 
