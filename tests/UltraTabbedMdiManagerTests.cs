@@ -181,6 +181,31 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 		}
 
 		[Fact]
+		public void StripClicksActivateTabsAndTheCloseButtonClosesTheSelectedForm()
+		{
+			using ( TestMdi mdi = new TestMdi( "One", "Two", "Three" ) )
+			{
+				mdi.Tab( "Three" ).MoveToNewGroup( Orientation.Vertical );
+				TestMdi.Pump();
+				MdiTabGroup first = mdi.Manager.TabGroups[ 0 ];
+				MdiTabGroupControl firstStrip = first.TabGroupControl;
+				MdiTabGroupControl secondStrip = mdi.Manager.TabGroups[ 1 ].TabGroupControl;
+
+				// A tab activates its form; the empty strip of an inactive group activates its selected tab.
+				Click( firstStrip, 5 );
+				Assert.Same( mdi.Tab( "One" ), mdi.Manager.ActiveTab );
+				Assert.Same( mdi.Tab( "One" ), first.SelectedTab );
+				Click( secondStrip, secondStrip.Width / 2 );
+				Assert.Same( mdi.Tab( "Three" ), mdi.Manager.ActiveTab );
+
+				// The close button at the end of the strip closes the group's selected form.
+				Click( firstStrip, firstStrip.ClientSize.Width - 2 - firstStrip.Height / 2 );
+				Assert.Null( mdi.Tab( "One" ) );
+				Assert.Same( mdi.Tab( "Two" ), first.SelectedTab );
+			}
+		}
+
+		[Fact]
 		public void ContextMenuOffersOnlyTheNewGroupsThatCanBeMade()
 		{
 			using ( TestMdi mdi = new TestMdi( "One", "Two" ) )
@@ -224,6 +249,13 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				Assert.False( (bool)TestMdi.Call( strip, "ProcessMnemonic", 'a' ) );
 				Assert.Same( mdi.Tab( "&Delta" ), mdi.Manager.ActiveTab );
 			}
+		}
+
+		private static void Click( MdiTabGroupControl strip, int x )
+		{
+			TestMdi.Call( strip, "OnMouseDown", new MouseEventArgs( MouseButtons.Left, 1, x, strip.Height / 2, 0 ) );
+			TestMdi.Call( strip, "OnMouseUp", new MouseEventArgs( MouseButtons.Left, 1, x, strip.Height / 2, 0 ) );
+			TestMdi.Pump();
 		}
 
 		// Right-clicks the strip. The menu shows modally: a call posted from another thread reads the enabled items and hides it.
