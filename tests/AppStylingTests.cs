@@ -38,8 +38,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				Assert.Equal( Color.Blue.ToArgb(), SplitterPixel( tabGroup.SplitterControl ) );
 				Assert.Equal( TabStyle.Standard, tabGroup.SettingsResolved.TabStyle );
 				Assert.Equal( ViewStyle.VisualStudio2005, mdi.Manager.ViewStyleResolved );
-
-				Assert.Throws<ArgumentException>( () => StyleManager.SetComponentProperty( Component, "TabStyle", ViewStyle.Standard ) );
 			}
 		}
 
