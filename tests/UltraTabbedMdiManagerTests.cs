@@ -145,6 +145,28 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				manager.MaximizedTabGroup = null;
 				Assert.Equal( width, first.Extent + second.Extent );
 				Assert.True( second.Extent > manager.MinimumTabGroupExtent );
+
+				// Groups nested side by side in the other root group are hidden with it, and come back where they were.
+				manager.MaximizedTabGroupDisplayStyle = MaximizedMdiTabGroupDisplayStyle.ShowMaximizedGroupOnly;
+				manager.AllowNestedTabGroups = DefaultableBoolean.True;
+				mdi.Tab( "One" ).Activate();
+				mdi.AddChild( "Three" );
+				mdi.Tab( "Three" ).MoveToNewGroup( Orientation.Horizontal );
+				manager.Orientation = Orientation.Horizontal;
+				MdiTabGroup nestedOne = mdi.Tab( "One" ).TabGroup;
+				MdiTabGroup nestedThree = mdi.Tab( "Three" ).TabGroup;
+				Rectangle nestedBounds = nestedThree.TabGroupControl.Bounds;
+				Assert.True( nestedOne.TabGroupControl.Visible && nestedThree.TabGroupControl.Visible );
+
+				manager.MaximizedTabGroup = second;
+				Assert.False( nestedOne.TabGroupControl.Visible );
+				Assert.False( nestedThree.TabGroupControl.Visible );
+				Assert.Same( mdi.Tab( "Three" ), manager.ActiveTab );
+				Assert.True( mdi.MdiClient.Controls.GetChildIndex( mdi.Tab( "Two" ).Form ) < mdi.MdiClient.Controls.GetChildIndex( mdi.Tab( "Three" ).Form ) );
+
+				manager.MaximizedTabGroup = null;
+				Assert.True( nestedOne.TabGroupControl.Visible && nestedThree.TabGroupControl.Visible );
+				Assert.Equal( nestedBounds, nestedThree.TabGroupControl.Bounds );
 			}
 		}
 

@@ -780,9 +780,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 						this.DisposeControls( tabGroup, false, true );
 				}
 
-				// Only the active form is left in front, so that it stays the active MDI child.
+				// Only the active form is left in front, so that it stays the active MDI child, unless its group is hidden.
 				//
-				if ( null != this.activeTab )
+				if ( null != this.activeTab && this.IsTabGroupShown( this.activeTab.TabGroup ) )
 					this.activeTab.Form.BringToFront();
 
 				foreach ( MdiTabGroup tabGroup in splitters )
@@ -834,7 +834,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 			Rectangle rect = this.TabGroupManager.GetTabGroupControlRectangle( tabGroup );
 			control.Bounds = rect;
-			control.Visible = rect.Width > 0 && rect.Height > 0;
+			control.Visible = this.IsTabGroupShown( tabGroup );
 			control.BringToFront();
 
 			Rectangle formRect = this.TabGroupManager.GetFormPosition( tabGroup );
@@ -843,6 +843,13 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 			if ( null != tabGroup.SelectedTab )
 				tabGroup.SelectedTab.Form.BringToFront();
+		}
+
+		// A group is hidden while a group outside its branch is maximized alone: its area, or its container's, is then empty.
+		private bool IsTabGroupShown( MdiTabGroup tabGroup )
+		{
+			Rectangle area = this.TabGroupManager.GetTabGroupArea( tabGroup );
+			return area.Width > 0 && area.Height > 0;
 		}
 
 		private void PositionSplitter( MdiTabGroup tabGroup )
