@@ -66,6 +66,13 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				Assert.Equal( ViewStyle.Standard, manager.ViewStyleResolved );
 				StyleManager.ViewStyle = Infragistics.Win.AppStyling.ViewStyle.Office2003;
 				Assert.Equal( ViewStyle.Office2003, manager.ViewStyleResolved );
+
+				// A group or a tab outside a manager has no component role: the control's value is taken.
+				Assert.Equal( UIElementButtonStyle.Flat, StyleUtils.CacheButtonStylePropertyValue( new MdiTabGroup(), StyleUtils.TabGroupCachedProperty.ButtonStyle,
+					StyleUtils.Role.CloseButton, UIElementButtonStyle.Flat, UIElementButtonStyle.Default ) );
+				using ( Form form = new Form() )
+					Assert.Equal( UIElementBorderStyle.Solid, StyleUtils.CalculateBorderStyle( new MdiTab( form ), StyleUtils.GetRole( manager, StyleUtils.Role.TabItemHorzTop ),
+						StyleUtils.CachedProperty.BorderSplitter, UIElementBorderStyle.Solid, UIElementBorderStyle.Raised ) );
 			}
 		}
 

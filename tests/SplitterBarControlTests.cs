@@ -23,6 +23,14 @@ namespace Infragistics.Win.UltraWinTabbedMdi.Tests
 				Assert.Equal( firstExtent + 100, first.Extent );
 				Assert.Equal( secondExtent - 100, second.Extent );
 				Assert.Equal( mdi.Manager.TabGroupManager.GetFormPosition( second ), second.Tabs[ 0 ].Form.Bounds );
+
+				// A drag started in code from any point of the bar takes it by its centre, so it does not jump.
+				SplitterBarControl splitter = first.SplitterControl;
+				SplitterMoveEventArgs move = null;
+				splitter.SplitterMove += delegate( object sender, SplitterMoveEventArgs e ) { move = e; };
+				Element( splitter ).StartDrag( splitter.PointToScreen( new Point( 0, 10 ) ) );
+				Element( splitter ).EndDrag( true );
+				Assert.Equal( splitter.RectangleToScreen( splitter.ClientRectangle ), move.SplitRectangle );
 			}
 		}
 

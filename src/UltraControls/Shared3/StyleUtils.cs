@@ -125,7 +125,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		#region CacheButtonStylePropertyValue
 		internal static object CacheButtonStylePropertyValue( UltraTabbedMdiManager manager, CachedProperty prop, Role role, UIElementButtonStyle controlVal, UIElementButtonStyle resolveVal )
 		{
-			UIElementButtonStyle style = GetRole(manager, role).GetButtonStyle(manager.ComponentRole);
+			UIRole uiRole = GetRole(manager, role);
+			UIElementButtonStyle style = null != uiRole ? uiRole.GetButtonStyle(manager.ComponentRole) : UIElementButtonStyle.Default;
 
 			return CachePropertyValue(manager, prop, style, controlVal, UIElementButtonStyle.Default, resolveVal);
 		}
@@ -301,7 +302,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			if ( !GetCachedPropertyVal( manager, property, out cachedVal ) )
 				cachedVal = CachePropertyValue( manager, property, role.BorderStyle, null, UIElementBorderStyle.Default, UIElementBorderStyle.Default );
 
-			return (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue( manager.ComponentRole.ResolutionOrder, cachedVal, controlVal, UIElementBorderStyle.Default, fallback );
+			return (UIElementBorderStyle)StyleUtilities.CalculateResolvedValue( GetResolutionOrder( manager ), cachedVal, controlVal, UIElementBorderStyle.Default, fallback );
 		}
 		#endregion // CalculateBorderStyle
 
@@ -313,7 +314,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			if ( !GetCachedPropertyVal( manager, property, out cachedVal ) )
 				cachedVal = CachePropertyValue( manager, property, role.GetButtonStyle( manager.ComponentRole ), null, UIElementButtonStyle.Default, UIElementButtonStyle.Default );
 
-			return (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue( manager.ComponentRole.ResolutionOrder, cachedVal, controlVal, UIElementButtonStyle.Default, fallback );
+			return (UIElementButtonStyle)StyleUtilities.CalculateResolvedValue( GetResolutionOrder( manager ), cachedVal, controlVal, UIElementButtonStyle.Default, fallback );
 		}
 		#endregion // CalculateButtonStyle
 
@@ -544,7 +545,13 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		}
 		internal static UIRole GetRole(IUltraControl ultraControl, Role role, out ResolutionOrderInfo resOrder)
 		{
-			ComponentRole componentRole = ultraControl.ComponentRole;
+			ComponentRole componentRole = GetComponentRole(ultraControl);
+			if (null == componentRole)
+			{
+				resOrder = new ResolutionOrderInfo(ResolutionOrder.ControlOnly);
+				return null;
+			}
+
 			resOrder = componentRole.GetResolutionOrderInfo();
 
 			return componentRole.GetRole((int)role);

@@ -392,6 +392,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				offset = new Point(rect.Width / 2, rect.Height / 2);
 
 				// now move hte cursor over the drag center rect so the initial point will match
+				clientPt = new Point(rect.X + offset.X, rect.Y + offset.Y);
 				Cursor.Position = this.Control.PointToScreen(clientPt);
 			}
 			else
@@ -403,6 +404,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 
 			this.startPoint = this.Control.PointToScreen(clientPt);
+			this.lastPoint = Point.Empty;
 
 			// make sure everything has been painted before we take a snapshot of the control
 			this.Control.Update();
