@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			// Send the notification after the tab group is in the collection
 			// so the UIElements are dirtied only once.
 			//
-			((Infragistics.Shared.SubObjectBase)tabGroup).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			tabGroup.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 			InternalInsert( index, tabGroup );
 			// Notify the change in tab groups when a tabgroup has been added since
@@ -88,7 +88,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			//
 			foreach (MdiTabGroup tabGroup in tabGroups)
 			{
-				((Infragistics.Shared.SubObjectBase)tabGroup).SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				tabGroup.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 				InternalInsert( index++, tabGroup );
 			}
@@ -98,7 +98,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 		internal void Remove(MdiTabGroup tabGroup)
 		{
-			((Infragistics.Shared.SubObjectBase)tabGroup).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			tabGroup.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			InternalRemove( tabGroup );
 
@@ -111,20 +111,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 		internal void Clear()
 		{
-			MdiTabGroup mtg;
-			MdiTabGroupEnumerator enumerator = this.GetEnumerator();
-			try
-			{
-				while (enumerator.MoveNext())
-				{
-					mtg = enumerator.Current;
-					((Infragistics.Shared.SubObjectBase)mtg).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-				}
-			}
-			finally
-			{
-				(enumerator as IDisposable)?.Dispose();
-			}
+			foreach (MdiTabGroup tabGroup in this)
+				tabGroup.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
 			InternalClear(  );
 
@@ -237,10 +225,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				//
 				if ( entry.Value is MdiTabGroup )
 				{
-					MdiTabGroup tab = (MdiTabGroup)Utils.DeserializeProperty( entry, typeof(MdiTabGroup), null );
+					MdiTabGroup tabGroup = (MdiTabGroup)Utils.DeserializeProperty( entry, typeof(MdiTabGroup), null );
 
-					if ( tab != null )
-						this.InternalAdd( tab );
+					if ( tabGroup != null )
+						this.InternalAdd( tabGroup );
 				}
 				else
 				{
@@ -322,20 +310,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		{
 			// reset the property watchers
 			//
-			MdiTabGroup tabGroup;
-			MdiTabGroupEnumerator enumerator = this.GetEnumerator();
-			try
-			{
-				while (enumerator.MoveNext())
-				{
-					tabGroup = enumerator.Current;
-					((Infragistics.Shared.SubObjectBase)tabGroup).SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-			}
-			finally
-			{
-				(enumerator as IDisposable)?.Dispose();
-			}
+			foreach (MdiTabGroup tabGroup in this)
+				tabGroup.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
 			// Call our virtual method
 			//
@@ -393,24 +369,24 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 		private class NestedMdiTabGroupsCollection : IEnumerable
 		{
-			internal NestedMdiTabGroupsCollection( MdiTabGroupsCollection tabGroups, bool groupsWithTabsOnly )
+			internal NestedMdiTabGroupsCollection( MdiTabGroupsCollection tabGroups, bool leafGroupsOnly )
 			{
 				this.tabGroups = tabGroups;
-				this.groupsWithTabsOnly = groupsWithTabsOnly;
+				this.leafGroupsOnly = leafGroupsOnly;
 			}
 
 			#region IEnumerable Members
 
 			IEnumerator IEnumerable.GetEnumerator( )
 			{
-				return new NestedMdiTabGroupEnumerator( this.tabGroups, this.groupsWithTabsOnly );
+				return new NestedMdiTabGroupEnumerator( this.tabGroups, this.leafGroupsOnly );
 			}
 
 			#endregion
 
 			#region Private Members
 
-			private bool groupsWithTabsOnly;
+			private bool leafGroupsOnly;
 			private MdiTabGroupsCollection tabGroups;
 
 			#endregion // Private Members
