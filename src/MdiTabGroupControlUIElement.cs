@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		{
 			get
 			{
-				return UIElementBorderStyle.RaisedSoft;
+				return TabGroupInfoManager.TabGroupControlBorderStyle;
 			}
 			set
 			{

@@ -139,12 +139,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		}
 		internal static object CacheButtonStylePropertyValue( MdiTabGroup tabGroup, TabGroupCachedProperty cacheProp, Role roleId, object controlVal, object fallbackVal )
 		{
-			object styleVal;
-			object defVal = UIElementButtonStyle.Default;
-
-			styleVal = GetRoleButtonStyle( tabGroup.Manager, roleId );
-
-			return CachePropertyValue( tabGroup, cacheProp, styleVal, controlVal, defVal, fallbackVal );
+			return CachePropertyValue( tabGroup, cacheProp, GetRoleButtonStyle( tabGroup.Manager, roleId ), controlVal, UIElementButtonStyle.Default, fallbackVal );
 		}
 
 		#endregion // CacheButtonStylePropertyValue
@@ -252,10 +247,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		
 		internal static object CachePropertyValue( MdiTabGroup tabGroup, TabGroupCachedProperty prop, object styleVal, object controlVal, object defVal, object fallbackVal )
 		{
-			object styleValue = StyleUtilities.CalculateResolvedValue( GetResolutionOrder( tabGroup.Manager ), styleVal, controlVal, defVal, fallbackVal );
-			tabGroup.PropertyCache.CachePropertyValue( (int)prop, styleValue );
+			object resolvedValue = StyleUtilities.CalculateResolvedValue( GetResolutionOrder( tabGroup.Manager ), styleVal, controlVal, defVal, fallbackVal );
+			tabGroup.PropertyCache.CachePropertyValue( (int)prop, resolvedValue );
 
-			return styleValue;
+			return resolvedValue;
 
 		}
 		#endregion // CachePropertyValue
@@ -273,8 +268,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			{
 				if ( i != indexBeingSet )
 				{
-					bool b = role.GetCachedProperty( i, out val );
-					if ( !b )
+					if ( !role.GetCachedProperty( i, out val ) )
 					{
 						if ( sb.Length > 0 )
 							sb.Append( ", " );
@@ -394,7 +388,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			ComponentRole role = GetComponentRole( manager );
 			if (null != role)
 			{
-				return role.GetCachedProperty( (int)prop, out val );
+				return role.GetCachedProperty( prop, out val );
 			}
 
 			val = null;
@@ -407,7 +401,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		internal static object GetCachedPropertyVal( UltraTabbedMdiManager manager, CustomProperty prop, object controlVal, object defVal, object resolveVal )
 		{
 			object cachedVal;
-			if ( !GetCachedPropertyVal( manager, (CustomProperty)prop, out cachedVal ) )
+			if ( !GetCachedPropertyVal( manager, prop, out cachedVal ) )
 				cachedVal = CachePropertyValue( manager, prop, controlVal, defVal, resolveVal );
 
 			return cachedVal;

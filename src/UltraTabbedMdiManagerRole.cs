@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
         /// Constructor
         /// </summary>
         public UltraTabbedMdiManagerRole( UltraTabbedMdiManager mdiManager )
-            : base(mdiManager, "UltraTabbedMdiManager")
+            : base(mdiManager, StyleUtils.UltraTabbedMdiManagerRoleName)
         {
             this.mdiManager = mdiManager;
 
