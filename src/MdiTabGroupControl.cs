@@ -104,12 +104,12 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			if ( this.Enabled == false || this.Visible == false )
 				return false;			
 
-			MdiTabGroup tgVerify = this.TabGroup;
+			MdiTabGroup tabGroup = this.TabGroup;
 
-			if (tgVerify == null || tgVerify.Disposed == true || tgVerify.Manager == null || !tgVerify.Manager.UseMnemonics)
+			if (tabGroup == null || tabGroup.Disposed == true || tabGroup.Manager == null || !tabGroup.Manager.UseMnemonics)
 				return false;
 
-			return tgVerify.Manager.ProcessMnemonic(character, tgVerify);
+			return tabGroup.Manager.ProcessMnemonic(character, tabGroup);
 
 		}
 
@@ -128,11 +128,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				UltraTabbedMdiManager mgr = null == this.TabGroup ? null : this.TabGroup.Manager;
 				if ( null != mgr )
 				{
-					Point ptPopup = new Point( e.X, e.Y );
 					try
 					{
 						this.ContextMenu = mgr.TabContextMenu;                        
-						mgr.TabContextMenu.Show( this, ptPopup );
+						mgr.TabContextMenu.Show( this, new Point( e.X, e.Y ) );
 					}
 					finally
 					{
@@ -173,13 +172,10 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 
 				// Draw using the UIElement object.
-				//
-                AlphaBlendMode alphaBlendMode = mgr.AlphaBlendMode;
-                
 				// We never set OptimizedDoubleBuffering so we can always do double buffering.
 				// 
 				this.ControlUIElement.Draw( pe.Graphics, pe.ClipRectangle, 
-					!this.GetStyle( ControlStyles.OptimizedDoubleBuffer ), alphaBlendMode );
+					!this.GetStyle( ControlStyles.OptimizedDoubleBuffer ), mgr.AlphaBlendMode );
 			}
 			else
 			{
@@ -279,9 +275,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				// adjust index to include children that are not inside tabs
 				index -= base.GetChildCount( );
 
-				ScrollButtonTypes scrollButtonLocation = mdiTabGroupControl.TabGroup.TabManager.ScrollButtonTypesResolved;
+				ScrollButtonTypes scrollButtonTypes = mdiTabGroupControl.TabGroup.TabManager.ScrollButtonTypesResolved;
 
-				if ( scrollButtonLocation != ScrollButtonTypes.None )
+				if ( scrollButtonTypes != ScrollButtonTypes.None )
 				{
 					if ( index == 0 )
 					{
@@ -324,9 +320,9 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 				// count children that are not inside a tab
 				//
-				ScrollButtonTypes scrollButtonLocation = mdiTabGroupControl.TabGroup.TabManager.ScrollButtonTypesResolved;
+				ScrollButtonTypes scrollButtonTypes = mdiTabGroupControl.TabGroup.TabManager.ScrollButtonTypesResolved;
 
-				if ( scrollButtonLocation != ScrollButtonTypes.None )
+				if ( scrollButtonTypes != ScrollButtonTypes.None )
 					count += 1; // account for tab-scroll-button
 				
 				if ( this.MdiTabGroupControl.TabGroup.SettingsResolved.CloseButtonLocation == TabCloseButtonLocation.TabArea )
@@ -338,7 +334,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			public override AccessibleObject GetFocused( )
 			{
 				// when the tabgroup itself has focus, return the active tab as its focused child
-				if ( ((Control) this.MdiTabGroupControl ).Focused )
+				if ( this.MdiTabGroupControl.Focused )
 						return this.MdiTabGroupControl.TabGroup.Manager.ActiveTab.AccessibilityObject;
 
 				return null;

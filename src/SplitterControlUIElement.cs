@@ -3,15 +3,11 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Diagnostics;
-using System.Drawing.Printing;
-using System.Drawing.Imaging;
 using Infragistics.Win;
 using System.Drawing.Drawing2D;
 using System.Security;
 using System.Security.Permissions;
 using Infragistics.Win.AppStyling;
-using Infragistics;
 
 namespace Infragistics.Win.UltraWinTabbedMdi
 {
@@ -417,9 +413,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				this.Control, 
 				1);
 
-			Bitmap bitmap = this.CreateDragPreviewImage();
-
-			this.dragDropIndicatorManager.InitializeDragIndicator(bitmap);
+			this.dragDropIndicatorManager.InitializeDragIndicator(this.CreateDragPreviewImage());
 			
 			this.ProcessDragPoint(clientPt);
 
@@ -571,9 +565,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 
 			using (Graphics g = Graphics.FromImage(this.dragPreviewBitmap))
 			{
-				Color arrowFillColor = SystemColors.Window;
-
-				using (HatchBrush hatchBrush = new HatchBrush(HatchStyle.Percent50, arrowFillColor))
+				using (HatchBrush hatchBrush = new HatchBrush(HatchStyle.Percent50, SystemColors.Window))
 				{
 					g.FillRectangle(hatchBrush, rect);
 				}
@@ -610,7 +602,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		private void DrawSimpleSplitterBorders(ref UIElementDrawParams drawParams)
 		{
 			Region clip = null;
-			UIElementBorderStyle borderStyleHolder = this.BorderStyle;
 
 			if (this.SplitterControl.HasIntersections)
 			{
@@ -629,7 +620,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				else
 					rect.Inflate(2, 0);
 
-				drawParams.DrawBorders(borderStyleHolder, this.BorderSides, rect);
+				drawParams.DrawBorders(this.BorderStyle, this.BorderSides, rect);
 			}
 			finally
 			{
@@ -668,9 +659,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			// of the strand
 			Rectangle rect = this.Rect;
 			bool isVertical = this.SplitterControl.Orientation == Orientation.Vertical;
-			UIElementBorderStyle borderStyleHolder = this.BorderStyle;
 
-			switch (borderStyleHolder)
+			switch (this.BorderStyle)
 			{
 				case UIElementBorderStyle.Solid:
 					outerPen = drawParams.GetPen(DrawCache.PenType.Solid, borderColor);
@@ -785,9 +775,8 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			// of the strand
 			Rectangle rect = this.Rect;
 			bool isVertical = this.SplitterControl.Orientation == Orientation.Vertical;
-			UIElementBorderStyle borderStyleHolder = this.BorderStyle;
 
-			switch (borderStyleHolder)
+			switch (this.BorderStyle)
 			{
 				case UIElementBorderStyle.Etched:
 					outerLeftTopPen = controlLightPen;
@@ -1022,9 +1011,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		#region StartDrag
 		internal void StartDrag(Point pt)
 		{
-			Point ul = this.Control.PointToClient(pt);
-
-			if (this.InitiateDrag(ul, true))
+			if (this.InitiateDrag(this.Control.PointToClient(pt), true))
 			{
 				this.CaptureMouseForElement(this);
 			}

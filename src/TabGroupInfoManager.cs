@@ -3,11 +3,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using System.Security.Permissions;
-using System.Security.Authentication;
-using System.Drawing.Text;
 
 #endregion
 
@@ -125,8 +121,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                 tabRowHeight = 0;
             else if (isVerticalTabOrientation)
             {
-                System.Drawing.Size tabAreaSize = tabGroup.TabManager.TabAreaSize;
-                tabRowHeight = tabAreaSize.Width;
+                tabRowHeight = tabGroup.TabManager.TabAreaSize.Width;
             }
             else
                 tabRowHeight = tabGroup.TabManager.TabAreaSize.Height;
@@ -179,8 +174,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                     splitterRect = this.CalcSplitterRect(splitterWidth, ref currentAvailableRect, isVerticalTabGroup);
                 }
 
-                Rectangle formRect = currentAvailableRect;
-                tabGroupInfo.FormRectangle = formRect;
+                tabGroupInfo.FormRectangle = currentAvailableRect;
                 tabGroupInfo.SplitterRectangle = splitterRect;
                 tabGroupInfo.TabGroupControlRectangle = tabGroupControlRect;
                 tabGroupInfo.TabGroupArea = unClippedTabGroupArea;
@@ -207,8 +201,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
                     splitterRect = this.CalcSplitterRect(splitterWidth, ref currentAvailableRect, isVerticalTabGroup);
                 }
 
-                Rectangle formRect = currentAvailableRect;
-                tabGroupInfo.FormRectangle = formRect;
+                tabGroupInfo.FormRectangle = currentAvailableRect;
                 tabGroupInfo.SplitterRectangle = splitterRect;
                 tabGroupInfo.TabGroupControlRectangle = tabGroupControlRect;
                 tabGroupInfo.TabGroupArea = unClippedTabGroupArea;

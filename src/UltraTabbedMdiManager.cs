@@ -832,8 +832,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				this.mdiParent.Controls.Add( control );
 			}
 
-			Rectangle rect = this.TabGroupManager.GetTabGroupControlRectangle( tabGroup );
-			control.Bounds = rect;
+			control.Bounds = this.TabGroupManager.GetTabGroupControlRectangle( tabGroup );
 			control.Visible = this.IsTabGroupShown( tabGroup );
 			control.BringToFront();
 
